@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour: both Unity callbacks are empty.
+/// </summary>
+public class fire : MonoBehaviour
+{
+
+    void Start()
+    {
+    
+    }
+
+    void Update()
+    {
+    
+    }
+}
