@@ -1,0 +1,46 @@
+// Test helpers: every test starts the game from a clean engine through the start's menu, as the
+// Unity player would, then runs its job through frames, the pointer and the UI's button calls.
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Game
+{
+    public static Menu Start(bool russian = false)
+    {
+        CultureInfo.CurrentUICulture = new CultureInfo(russian ? "ru-RU" : "en-US");
+        return Scenes.Boot();
+    }
+
+    /// <summary>Boots, presses Play and, on the map, the house that opens this scene, which the test
+    /// builds beside the in-level menu.</summary>
+    public static GMenu Open(int scene, Action build, bool russian = false)
+    {
+        Menu menu = Start(russian);
+        Engine.Scene(scene, "scene" + scene, () => { Scenes.InLevelMenu(); build(); });
+        PlayerPrefs.SetInt("stage", scene - 2);
+        menu.Play();
+        Engine.Run(0.1f);
+        Click(2 * (scene - 2) - 5, 0);
+        Engine.Run(0.6f);
+        Assert.Equal(scene, Application.loadedLevel);
+        return Find<GMenu>();
+    }
+
+    public static void Click(float x, float y)
+    {
+        Engine.Press(x, y);
+        Engine.Frame();
+        Engine.Release();
+        Engine.Frame();
+    }
+
+    public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    public static string Icon(GameObject button) => button.GetComponent<Image>().overrideSprite.name;
+}
