@@ -108,7 +108,7 @@ public static class Scenes
         MapControll map = Make("Map", components: typeof(MapControll)).GetComponent<MapControll>();
         map.obj = new[] { Make("Houses"), Make("Road"), Make("RatePanel", active: false) };
         map.effect = Make("Marker");
-        GameObject sparkle = Prefab("Sparkle");
+        GameObject sparkle = Prefab("Sparkle", typeof(fire));
         map.hous = Enumerable.Range(0, 6).Select(n =>
         {
             GameObject house = Body(n.ToString(), "home", 2 * n - 5, 0, typeof(SpriteRenderer), typeof(LevelOpen), typeof(Scale));

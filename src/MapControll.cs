@@ -34,7 +34,7 @@ public class MapControll : MonoBehaviour
         if (rek == 1)
         {
             FindObjectOfType<GMenu>().ReklamaReward();
-            PlayerPrefs.GetInt("rek", 0);
+            PlayerPrefs.SetInt("rek", 0);
         }
     }
 
