@@ -37,14 +37,6 @@ public static class Scenes
 
     public static GameObject Button(string name, Transform parent = null) => Make(name, 0, 0, parent, true, typeof(RectTransform), typeof(Image));
 
-    /// <summary>A prefab holding one script, such as an effect or an ad.</summary>
-    public static GameObject Prefab(string name, params Type[] components)
-    {
-        GameObject go = Engine.Prefab(name);
-        foreach (Type type in components) go.AddComponent(type);
-        return go;
-    }
-
     public static void Register()
     {
         Engine.Scene(0, "menu", Menu);
@@ -63,7 +55,7 @@ public static class Scenes
 
     public static void Menu()
     {
-        GameObject musicPrefab = Prefab("Music", typeof(AudioSource), typeof(Music));
+        GameObject musicPrefab = Engine.Prefab("Music", typeof(AudioSource), typeof(Music));
         musicPrefab.tag = "sound";
         Music music = musicPrefab.GetComponent<Music>();
         music.sourse = musicPrefab.GetComponent<AudioSource>();
@@ -80,8 +72,8 @@ public static class Scenes
         menu.Fb = "https://example.com/fb";
         menu.rateURL = "https://example.com/rate";
         menu.moreGame = "https://example.com/more";
-        menu.show = Prefab("Interstitial", typeof(LANRIDORShow));
-        menu.showPreff = Prefab("Reward", typeof(GBNHZshowReward));
+        menu.show = Engine.Prefab("Interstitial", typeof(LANRIDORShow));
+        menu.showPreff = Engine.Prefab("Reward", typeof(GBNHZshowReward));
     }
 
     /// <summary>The in-level menu that every scene past the main menu holds.</summary>
@@ -96,8 +88,8 @@ public static class Scenes
         menu.sprite = Sprites("icon", 4);
         menu.panel = new[] { Make("PanelRu", active: false), Make("PanelEng", active: false) };
         menu.pausePanel = Make("Pause", active: false);
-        menu.showPref = Prefab("Interstitial", typeof(LANRIDORShow));
-        menu.rewardPref = Prefab("Reward", typeof(GBNHZshowReward));
+        menu.showPref = Engine.Prefab("Interstitial", typeof(LANRIDORShow));
+        menu.rewardPref = Engine.Prefab("Reward", typeof(GBNHZshowReward));
         Make("Camera", components: typeof(Camera)).transform.position = new Vector3(0, 0, -10);
         return menu;
     }
@@ -108,7 +100,7 @@ public static class Scenes
         MapControll map = Make("Map", components: typeof(MapControll)).GetComponent<MapControll>();
         map.obj = new[] { Make("Houses"), Make("Road"), Make("RatePanel", active: false) };
         map.effect = Make("Marker");
-        GameObject sparkle = Prefab("Sparkle", typeof(fire));
+        GameObject sparkle = Engine.Prefab("Sparkle", typeof(fire));
         map.hous = Enumerable.Range(0, 6).Select(n =>
         {
             GameObject house = Body(n.ToString(), "home", 2 * n - 5, 0, typeof(SpriteRenderer), typeof(LevelOpen), typeof(Scale));

@@ -222,7 +222,6 @@ public class lvl1Contrl : MonoBehaviour
                     if (count == 5)
                     {
                         Cleare();
-                        Spawn();
                     }
                 }
             }

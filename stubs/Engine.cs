@@ -60,7 +60,13 @@ namespace UnityEngine
         internal static int SceneIndex(string name) => scenes.First(s => s.Value.name == name).Key;
 
         /// <summary>An object kept out of the scene, as a prefab asset is: only Instantiate brings it in.</summary>
-        public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
+        public static GameObject Prefab(string name, params Type[] components)
+        {
+            hold++;
+            var go = new GameObject(name, components) { prefab = true };
+            hold--;
+            return go;
+        }
 
         public static void Press(float x, float y)
         {

@@ -40,6 +40,27 @@ static class Game
         Engine.Frame();
     }
 
+    /// <summary>Presses at one point, moves the held pointer to another, lets two frames pass there
+    /// (the drag, then the physics) and releases.</summary>
+    public static void Drag(Vector3 from, Vector3 to)
+    {
+        Engine.Press(from.x, from.y);
+        Engine.Frame();
+        Engine.Move(to.x, to.y);
+        Engine.Run(2 / 60f);
+        Engine.Release();
+        Engine.Frame();
+    }
+
+    /// <summary>The level's voice prompts, three in each language.</summary>
+    public static AudioSource Voice()
+    {
+        Ozvuchka voice = Scenes.Make("Voice", components: new[] { typeof(AudioSource), typeof(Ozvuchka) }).GetComponent<Ozvuchka>();
+        voice.clipRu = Scenes.Clips("ru", 3);
+        voice.clipEng = Scenes.Clips("en", 3);
+        return voice.GetComponent<AudioSource>();
+    }
+
     public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
     public static string Icon(GameObject button) => button.GetComponent<Image>().overrideSprite.name;
