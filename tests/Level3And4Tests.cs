@@ -107,7 +107,7 @@ public class Level3And4Tests
                 item.tag = "home";
                 ObjLvl2 send = item.GetComponent<ObjLvl2>();
                 send.finish = Scenes.Body("Finish" + i, "Finish", Spawn(i).x, 4);
-                (send.speed, send.endSprite, send.effect) = (10, new Sprite { name = "stamp" }, Engine.Prefab("Sparkle", typeof(fire)));
+                (send.speed, send.endSprite, send.effect) = (20, new Sprite { name = "stamp" }, Engine.Prefab("Sparkle", typeof(fire)));
                 send.galka = Scenes.Make("Check" + i, active: false);
                 send.EndSP = Scenes.Button("Stamp" + i).GetComponent<Image>();
                 return item;
