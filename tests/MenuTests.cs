@@ -1,31 +1,33 @@
 using UnityEngine;
 using Xunit;
 using static Game;
+using static Scenes;
+using static UnityEngine.Engine;
 
 public class MenuTests
 {
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void Start_shows_the_menu_and_Play_opens_the_map(bool russian)
-    {
-        Menu menu = Start(russian);
-        Assert.Equal(("menuIcon0", "menuIcon2"), (Icon(menu.button[0]), Icon(menu.button[1])));
-        Assert.Equal((russian, !russian), (menu.VkFb[0].activeSelf, menu.VkFb[1].activeSelf));
-        Assert.Equal(0, PlayerPrefs.GetInt("rek", -1));
-        Music music = Find<Music>();
-        Assert.Equal((menu.Vk, menu.Fb, menu.rateURL), (music.VK, music.FB, music.RateUs));
-        Assert.NotEmpty(music.sourse.played);
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void Start_shows_the_menu_and_Play_opens_the_map(bool russian)
+	{
+		Menu menu = Start(russian);
+		Assert.Equal(("menuIcon0", "menuIcon2"), (Icon(menu.button[0]), Icon(menu.button[1])));
+		Assert.Equal((russian, !russian), (menu.VkFb[0].activeSelf, menu.VkFb[1].activeSelf));
+		Assert.Equal(0, PlayerPrefs.GetInt("rek", -1));
+		Music music = Find<Music>();
+		Assert.Equal((menu.Vk, menu.Fb, menu.rateURL), (music.VK, music.FB, music.RateUs));
+		Assert.NotEmpty(music.sourse.played);
 
-        menu.Play();
-        Engine.Frame();
-        Assert.Equal((1, 1f, 1f), (Application.loadedLevel, PlayerPrefs.GetFloat("sV"), PlayerPrefs.GetFloat("mV")));
-        Assert.Same(music, Find<Music>());
+		menu.Play();
+		Frame();
+		Assert.Equal((1, 1f, 1f), (Application.loadedLevel, PlayerPrefs.GetFloat("sV"), PlayerPrefs.GetFloat("mV")));
+		Assert.Same(music, Find<Music>());
 
-        Find<GMenu>().GoToMenu();
-        Engine.Run(0.1f);
-        Assert.Equal(0, Application.loadedLevel);
-        music.gameObject.SetActive(false);
-        Assert.Null(Find<Music>());
-    }
+		Find<GMenu>().GoToMenu();
+		Run(0.1f);
+		Assert.Equal(0, Application.loadedLevel);
+		music.gameObject.SetActive(false);
+		Assert.Null(Find<Music>());
+	}
 }
