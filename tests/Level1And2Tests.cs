@@ -60,8 +60,8 @@ public class Level1And2Tests
 			}
 		}
 		Assert.True(level.end[0].activeSelf && level.end[1].activeSelf);
-		Assert.False(level.allPanel.Any(p => p.activeSelf));
-		Assert.Equal(1, voice.played.Count);
+		Assert.DoesNotContain(level.allPanel, p => p.activeSelf);
+		Assert.Single(voice.played);
 
 		level.Final();
 		Assert.Equal(2, voice.played.Count);
