@@ -1,12 +1,4 @@
-using System;
 using System.IO;
-using System.Linq;
-using UnityEngine;
-using UnityEngine.UI;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
 
 public class AdsAndEffectsTests
 {

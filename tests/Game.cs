@@ -1,11 +1,16 @@
 // Test helpers: every test starts the game from a clean engine through the start's menu, as the
 // Unity player would, then runs its job through frames, the pointer and the UI's button calls.
-using System;
+// The global usings are the namespaces and helpers that every test file uses.
+global using System;
+global using System.Linq;
+global using UnityEngine;
+global using UnityEngine.UI;
+global using Xunit;
+global using static Game;
+global using static Scenes;
+global using static UnityEngine.Engine;
+global using Object = UnityEngine.Object;
 using System.Globalization;
-using UnityEngine;
-using UnityEngine.UI;
-using Xunit;
-using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 

@@ -1,10 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
-using UnityEngine;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
 
 public class Level1And2Tests
 {

@@ -1,12 +1,3 @@
-using System;
-using System.Linq;
-using UnityEngine;
-using UnityEngine.UI;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
-
 public class Level3And4Tests
 {
 	internal static AudioSource voice;

@@ -1,15 +1,6 @@
-using System;
-using System.Linq;
-using UnityEngine;
-using UnityEngine.UI;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
-
 public class Level5Tests
 {
-	static readonly System.Type[] Tools = { typeof(lvl3Scalpel), typeof(lvl3hand), typeof(lvl3igla), typeof(lvl3katetor), typeof(lvl3maska), typeof(lvl3pincet), typeof(lvl3bint) };
+	static readonly Type[] Tools = { typeof(lvl3Scalpel), typeof(lvl3hand), typeof(lvl3igla), typeof(lvl3katetor), typeof(lvl3maska), typeof(lvl3pincet), typeof(lvl3bint) };
 	internal static AudioSource voice;
 	static SpriteRenderer face;
 

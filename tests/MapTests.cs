@@ -1,10 +1,3 @@
-using System.Linq;
-using UnityEngine;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
-
 public class MapTests
 {
 	[Fact]

@@ -1,9 +1,3 @@
-using UnityEngine;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
-
 public class MenuTests
 {
 	[Theory]

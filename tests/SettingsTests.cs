@@ -1,10 +1,3 @@
-using System;
-using UnityEngine;
-using Xunit;
-using static Game;
-using static Scenes;
-using static UnityEngine.Engine;
-
 public class SettingsTests
 {
 	static GameObject Options() => Make("Options", components: typeof(Animator));
