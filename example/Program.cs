@@ -59,7 +59,7 @@ public static class Scenes
 		musicPrefab.tag = "sound";
 		Music music = musicPrefab.GetComponent<Music>();
 		music.sourse = musicPrefab.GetComponent<AudioSource>();
-		music.clip = Clips("music", 1);
+		music.sourse.clip = Clips("music", 1)[0];
 		Make("MP", components: typeof(MP)).GetComponent<MP>().pref = new[] { musicPrefab };
 
 		Menu menu = Make("Menu", components: typeof(Menu)).GetComponent<Menu>();

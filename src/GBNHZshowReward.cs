@@ -26,10 +26,10 @@ public class GBNHZshowReward : MonoBehaviour {
 
     void Update()
     {
-        // Mutes GMenu.Sound while the ad shows. On hide it restores the sound only if this
+        // Mutes GMenu.Sound, where one is loaded, while the ad shows. On hide it restores the sound only if this
         // listener did the muting, which su tracks.
         HZIncentivizedAd.AdDisplayListener listener = delegate (string adState, string adTag) {
-            if (adState.Equals("show") && FindObjectOfType<GMenu>().Sound == 1)
+            if (adState.Equals("show") && FindObjectOfType<GMenu>() != null && FindObjectOfType<GMenu>().Sound == 1)
             {
                 FindObjectOfType<GMenu>().Sound = 0;
                 su = true;

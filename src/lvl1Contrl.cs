@@ -97,7 +97,7 @@ public class lvl1Contrl : MonoBehaviour
             }
             if (stage == 1)
             {
-                for (int j = 0; j < panel1.Length; j++)
+                for (int j = 0; j < panel2.Length; j++)
                 {
                     if (objList[i].name == panel2[j].name)
                     {
@@ -107,7 +107,7 @@ public class lvl1Contrl : MonoBehaviour
             }
             if (stage == 2)
             {
-                for (int j = 0; j < panel1.Length; j++)
+                for (int j = 0; j < panel3.Length; j++)
                 {
                     if (objList[i].name == panel3[j].name)
                     {

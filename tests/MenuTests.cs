@@ -11,7 +11,7 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("rek", -1));
 		Music music = Find<Music>();
 		Assert.Equal((menu.Vk, menu.Fb, menu.rateURL), (music.VK, music.FB, music.RateUs));
-		Assert.NotEmpty(music.sourse.played);
+		Assert.Equal("music0", music.sourse.played[0]?.name);
 
 		menu.Play();
 		Frame();
@@ -23,5 +23,14 @@ public class MenuTests
 		Assert.Equal(0, Application.loadedLevel);
 		music.gameObject.SetActive(false);
 		Assert.Null(Find<Music>());
+	}
+
+	[Fact]
+	public void The_menu_reward_ad_shows_and_removes_itself()
+	{
+		Start().ReklamaReward();
+		Frame();
+		Assert.False(Heyzap.HZIncentivizedAd.IsAvailable());
+		Assert.Null(Find<GBNHZshowReward>());
 	}
 }
