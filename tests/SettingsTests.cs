@@ -123,19 +123,14 @@ public class SettingsTests
 	[InlineData(true)]
 	public void Voice_prompts_play_in_turn_from_the_language_list(bool russian)
 	{
-		Ozvuchka voice = null;
-		Open(2, () =>
-		{
-			voice = Make("Voice", components: new[] { typeof(AudioSource), typeof(Ozvuchka) }).GetComponent<Ozvuchka>();
-			voice.clipRu = Clips("ru", 2);
-			voice.clipEng = Clips("en", 2);
-		}, russian);
+		AudioSource source = null;
+		Open(2, () => source = Voice(), russian);
+		Ozvuchka voice = source.GetComponent<Ozvuchka>();
 		AudioClip[] list = russian ? voice.clipRu : voice.clipEng;
-		AudioSource source = voice.GetComponent<AudioSource>();
 		Assert.Equal(new[] { list[0] }, source.played);
 		Assert.Equal(1, PlayerPrefs.GetInt("rek"));
 		voice.PlaySound();
-		Assert.Equal(list, source.played);
+		Assert.Equal(list.Take(2), source.played);
 		Find<GMenu>().SoundOff();
 		Frame();
 		Assert.Equal(0f, source.volume);
