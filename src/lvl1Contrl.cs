@@ -147,6 +147,7 @@ public class lvl1Contrl : MonoBehaviour
             End();
         }
         endObj.Clear();
+        objList.Clear();
     }
 
     /// <summary>
@@ -181,8 +182,7 @@ public class lvl1Contrl : MonoBehaviour
                 }
             }
         }
-
-        if (stage == 1)
+        else if (stage == 1)
         {
             for (int i = 0; i < panel2.Length; i++)
             {
@@ -204,8 +204,7 @@ public class lvl1Contrl : MonoBehaviour
                 }
             }
         }
-
-        if (stage == 2)
+        else if (stage == 2)
         {
             for (int i = 0; i < panel3.Length; i++)
             {

@@ -6,7 +6,7 @@ public class Level1And2Tests
 	internal static AudioSource voice;
 
 	/// <summary>Level 1: fifteen wanted items, five on each stage's panel, and a decoy whose collider is on.</summary>
-	internal static lvl1Contrl Level1()
+	internal static lvl1Contrl Level1(int spawns = 16)
 	{
 		lvl1Contrl level = null;
 		Open(2, () =>
@@ -20,7 +20,7 @@ public class Level1And2Tests
 				item.GetComponent<CircleCollider2D>().enabled = n == "x";
 				return item;
 			}).ToArray();
-			level.spawn = names.Select((n, i) => Make("spawn" + i, i - 8, 3)).ToArray();
+			level.spawn = names.Take(spawns).Select((n, i) => Make("spawn" + i, i - 8, 3)).ToArray();
 			(level.objList, level.endObj) = (new List<GameObject>(), new List<GameObject>());
 			level.allPanel = "abc".Select(c => Make("Panel" + c, active: false)).ToArray();
 			GameObject[] Panel(int p) => Enumerable.Range(0, 5).Select(i => Make("abc"[p] + i.ToString() + "(Clone)", parent: level.allPanel[p].transform)).ToArray();
@@ -88,6 +88,16 @@ public class Level1And2Tests
 		Assert.True(wanted == null);
 		Transform check = GameObject.FindGameObjectWithTag("check").transform;
 		Assert.Equal((level.panel1[0].transform.parent, 1f), (check.parent, check.localScale.x));
+	}
+
+	[Fact]
+	public void Level_1_places_only_the_new_stage_items_when_one_is_left_over()
+	{
+		lvl1Contrl level = Level1(spawns: 15);
+		for (int i = 0; i < 5; i++) Drag(Item(level, "a" + i).transform.position, Basket);
+		Assert.True(level.allPanel[1].activeSelf);
+		Assert.Equal(15, level.endObj.Count(o => o.transform.position.y == 3));
+		Assert.Single(level.objList);
 	}
 
 	/// <summary>Level 2: four parts to dress, then four items to deliver to the homes of their names.</summary>
